@@ -21,6 +21,7 @@ namespace MIBERA.Workflow.DocumentBase {
         IList<string> History { get; }
     }
 
+    [Serializable]
     public class Document : IDocument {
         private readonly IDictionary<string, string> fields;
 
@@ -37,6 +38,7 @@ namespace MIBERA.Workflow.DocumentBase {
         public IList<string> History { get; } = new List<string>();
     }
 
+    [Serializable]
     public class DocumentEventArgs : ExternalDataEventArgs {
         public DocumentEventArgs(Guid instanceId, IDocument document) : base(instanceId) {
             this.Document = document;

@@ -188,6 +188,7 @@ namespace System.Workflow.Activities {
     public sealed class ExternalDataExchangeAttribute : Attribute {
     }
 
+    [Serializable]
     public class ExternalDataEventArgs : EventArgs {
         public ExternalDataEventArgs(Guid instanceId) {
             this.InstanceId = instanceId;
@@ -258,8 +259,11 @@ namespace System.Workflow.Activities.Rules {
 
 namespace System.Workflow.Runtime {
     using System;
+    using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Reflection;
+    using System.Runtime.Serialization;
     using System.Workflow.Activities;
     using System.Workflow.ComponentModel;
 
@@ -285,8 +289,34 @@ namespace System.Workflow.Runtime {
         internal void Deliver(Type interfaceType, string eventName, ExternalDataEventArgs e) {
             HandleExternalEventActivity handler = this.waiting.FirstOrDefault(activity => activity.InterfaceType == interfaceType && activity.EventName == eventName)
                 ?? throw new InvalidOperationException($"Workflow instance {this.InstanceId} is not waiting for {eventName}.");
+            try {
+                CheckSerializable(e, new HashSet<object>(ReferenceEqualityComparer.Instance));
+            }
+            catch (SerializationException exception) {
+                throw new InvalidOperationException($"Event {eventName} for workflow instance {this.InstanceId} cannot be delivered.", exception);
+            }
             handler.Received = e;
             this.Resume();
+        }
+
+        private static void CheckSerializable(object value, HashSet<object> visited) {
+            if (value == null || value is string || value.GetType().IsPrimitive || !visited.Add(value)) {
+                return;
+            }
+            if (!value.GetType().IsSerializable) {
+                throw new SerializationException($"Type '{value.GetType().FullName}' is not marked as serializable.");
+            }
+            if (value is ISerializable) {
+                return;
+            }
+            foreach (object element in value as Array ?? Array.Empty<object>()) {
+                CheckSerializable(element, visited);
+            }
+            for (Type type = value.GetType(); type != null; type = type.BaseType) {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(field => !field.IsNotSerialized)) {
+                    CheckSerializable(field.GetValue(value), visited);
+                }
+            }
         }
 
         private void Resume() {
