@@ -259,7 +259,6 @@ namespace System.Workflow.Activities.Rules {
 
 namespace System.Workflow.Runtime {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
     using System.Reflection;
